@@ -1,0 +1,66 @@
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class CameraShake : UnityEngine.MonoBehaviour 
+{
+	public System.Single maximumMagnitude;
+	public System.Single baseTranslationFactor;
+	public System.Single baseRotationFactor;
+	public System.Single decreaseRate;
+	[System.NonSerialized]
+	public static CameraShake cameraShake;
+	private System.Single currentMagnitude;
+	private UnityEngine.Vector3 originalPosition;
+	private UnityEngine.Quaternion originalRotation;
+	private UnityEngine.Transform t;
+	public CameraShake()
+	{
+		maximumMagnitude = ((System.Single)(1));
+		baseTranslationFactor = ((System.Single)(0.01f));
+		baseRotationFactor = ((System.Single)(0.01f));
+		decreaseRate = ((System.Single)(1));
+	}
+
+	public virtual void Start()
+	{
+		t = ((UnityEngine.Transform)(this.transform));
+		// Static handle used by IncreaseMagnitude; calling that before any Start has run would
+		// dereference null.
+		cameraShake = ((CameraShake)(this));
+		originalPosition = t.position;
+		originalRotation = t.rotation;
+	}
+
+	public virtual void LateUpdate()
+	{
+		if(currentMagnitude > ((System.Int32)(0)))
+		{
+			// In the menu scene the camera may be moving, so the resting pose is refreshed each
+			// shaking frame instead of using the one taken at Start.
+			if(UnityEngine.Application.loadedLevelName == "MenuScene")
+			{
+				originalPosition = t.position;
+				originalRotation = t.rotation;
+			}
+			t.position = originalPosition + UnityEngine.Random.insideUnitSphere * baseTranslationFactor * currentMagnitude;
+			currentMagnitude -= decreaseRate * UnityEngine.Time.deltaTime;
+		}
+		else
+		{
+			// Clamps an overshoot below zero back to exactly zero.
+			currentMagnitude = ((System.Int32)(0));
+		}
+	}
+
+	public static void IncreaseMagnitude(System.Single amount)
+	{
+		cameraShake.currentMagnitude = cameraShake.currentMagnitude + amount;
+		// Capped, so a hit of 2 with the default maximum of 1 gives a magnitude of 1.
+		cameraShake.currentMagnitude = UnityEngine.Mathf.Min(cameraShake.currentMagnitude, cameraShake.maximumMagnitude);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

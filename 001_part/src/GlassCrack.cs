@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class GlassCrack : UnityEngine.MonoBehaviour 
+{
+	/// <summary>
+	/// Called by name, as from an animation event, to remove the crack once it has played.
+	/// </summary>
+	public virtual void Destroy()
+	{
+		UnityEngine.Object.Destroy(((UnityEngine.Component)(this)).gameObject);
+	}
+
+	public virtual void Main()
+	{
+	}
+}
