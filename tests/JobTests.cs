@@ -261,7 +261,7 @@ public class JobTests
         Assert.Equal(1, Time.timeScale);
         Assert.Null(GameObject.Find("PauseMenu"));
         Assert.Equal(1, Position("Gloves").x);
-        Assert.Equal(30, Position("Shooter").z);
+        Assert.Equal(new[] { 30f, -2f, -2f }, new[] { "Shooter", "GoalPlane", "SavedPlane" }.Select(n => Position(n).z));
         Assert.True(GameObject.Find("CountdownPlane").renderer.enabled && GameObject.Find("Ball(Clone)").renderer.enabled);
         Assert.Contains("level GameScene loaded", Play("click PauseButton", "click RestartButton"));
         Assert.Equal(1, Time.timeScale);
