@@ -457,7 +457,6 @@ namespace UnityEngine
             go.components = source.components.Select(c => (Component)c.Copy()).ToList();
             go.components.ForEach(c => c.gameObject = go);
             go.transform.children = new();
-            go.transform.parent = null;
             go.transform.parent = parent;
             objects.Add(go);
             foreach (var child in source.transform.children) Copy(child.gameObject, go.transform);
