@@ -12,6 +12,7 @@ using Object = UnityEngine.Object;
 public static class Host
 {
     static readonly Dictionary<string, Object> assets = new();
+    static readonly string[] commands = { "click", "drag", "touch", "key", "hit", "event", "wait", "show" };
 
     public static void Main(string[] args)
     {
@@ -40,9 +41,9 @@ public static class Host
         int frames = 1;
         try
         {
-            if (word[0] is not ("click" or "drag" or "touch" or "key" or "hit" or "event" or "wait" or "show"))
+            if (!commands.Contains(word[0]))
             {
-                Engine.Say("unknown command " + word[0] + "; commands: click, drag, touch, key, hit, event, wait, show");
+                Engine.Say("unknown command " + word[0] + "; commands: " + string.Join(", ", commands));
                 return;
             }
             bool named = word[0] is not ("touch" or "key" or "wait");

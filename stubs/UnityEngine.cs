@@ -193,8 +193,9 @@ namespace UnityEngine
                 {
                     float o = ray.origin[i], d = ray.direction[i], lo = p[i] - c.size[i] / 2, hi = p[i] + c.size[i] / 2;
                     if (d == 0) { if (o < lo || o > hi) far = -1; continue; }
-                    near = Math.Max(near, Math.Min((lo - o) / d, (hi - o) / d));
-                    far = Math.Min(far, Math.Max((lo - o) / d, (hi - o) / d));
+                    float toLow = (lo - o) / d, toHigh = (hi - o) / d;
+                    near = Math.Max(near, Math.Min(toLow, toHigh));
+                    far = Math.Min(far, Math.Max(toLow, toHigh));
                 }
                 if (near <= far && near < nearest) { nearest = near; hit.collider = c; }
             }
