@@ -57,6 +57,9 @@ public class JobTests
         Boot();
         Assert.Equal("1\n1\n1\n", Read("config.dat"));
         Assert.True(OptionsManager.isVibration && OptionsManager.isCountdown && OptionsManager.isGloveCentered);
+        File.Delete(Path.Combine(folder, "config.dat"));
+        Boot(RuntimePlatform.WindowsEditor);
+        Assert.Equal("1\n1\n1\n", Read("config.dat"));
     }
 
     [Fact]
@@ -218,6 +221,9 @@ public class JobTests
         Play("event Shooter ShootOnce", "wait 2.1");
         Assert.Equal("1", Script<TextMesh>("Score").text);
         Assert.Equal("+1", Script<TextMesh>("GainedScore").text);
+        Boot(RuntimePlatform.WindowsEditor);
+        Play("click StartButton", "wait 0.02");
+        Assert.Equal("Best:7", Script<TextMesh>("BestScore").text);
     }
 
     [Fact]

@@ -11,7 +11,7 @@ public class BestScoreController : MonoBehaviour {
     private void Start() {
         if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) {
             filePath = Application.persistentDataPath + "/data.dat";
-        } else if(Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.WindowsPlayer) {
+        } else {
             filePath = Application.dataPath + "/data.dat";
         }
         FileInfo fileInfo = new FileInfo(filePath);

@@ -58,7 +58,7 @@ public class StartMenuButtonController : MonoBehaviour
 		{	
 			filePath = Application.persistentDataPath + "/config.dat";
 		}
-		else if(Application.platform == RuntimePlatform.OSXEditor)
+		else
 		{
 			filePath = Application.dataPath + "/config.dat";
 		}
