@@ -74,8 +74,8 @@ public class BallController : UnityEngine.MonoBehaviour
 				((UnityEngine.Component)(((UnityEngine.Transform)(uiTransform.Find("SavedPlane"))))).animation["animUIDynamicScaleShort"].speed = ((UnityEngine.Component)(((UnityEngine.Transform)(uiTransform.Find("SavedPlane"))))).animation["animUIDynamicScaleShort"].speed + ((float)(0.6f));
 				force += ((float)(100));
 			}
-			// Resets the window, so a ball that lingers can score again two seconds later.
-			savedCounter = UnityEngine.Time.time;
+			// Closes the window, so a ball that lingers is saved only once.
+			savedCounter = System.Single.PositiveInfinity;
 		}
 	}
 
