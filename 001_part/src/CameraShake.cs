@@ -45,6 +45,11 @@ public class CameraShake : UnityEngine.MonoBehaviour
 			}
 			t.position = originalPosition + UnityEngine.Random.insideUnitSphere * baseTranslationFactor * currentMagnitude;
 			currentMagnitude -= decreaseRate * UnityEngine.Time.deltaTime;
+			// Back to the resting pose once the shake has run out.
+			if(currentMagnitude <= ((System.Int32)(0)))
+			{
+				t.position = originalPosition;
+			}
 		}
 		else
 		{
