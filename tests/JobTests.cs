@@ -29,9 +29,9 @@ public class JobTests
         return output.ToString();
     }
 
-    string Game()
+    string Game(RuntimePlatform platform = RuntimePlatform.Android)
     {
-        Boot();
+        Boot(platform);
         return Play("click StartButton", "wait 0.02");
     }
 
@@ -221,8 +221,7 @@ public class JobTests
         Play("event Shooter ShootOnce", "wait 2.1");
         Assert.Equal("1", Script<TextMesh>("Score").text);
         Assert.Equal("+1", Script<TextMesh>("GainedScore").text);
-        Boot(RuntimePlatform.WindowsEditor);
-        Play("click StartButton", "wait 0.02");
+        Game(RuntimePlatform.WindowsEditor);
         Assert.Equal("Best:7", Script<TextMesh>("BestScore").text);
     }
 
@@ -325,8 +324,7 @@ public class JobTests
     [Fact]
     public void EditorKeysRaiseLowerAndResetTheTimeScale()
     {
-        Boot(RuntimePlatform.OSXEditor);
-        Play("click StartButton", "wait 0.02");
+        Game(RuntimePlatform.OSXEditor);
         Assert.Contains("Current Timescale: 2", Play("key KeypadPlus"));
         Play("key KeypadPlus", "key KeypadMinus");
         Assert.Equal(2, Time.timeScale);
