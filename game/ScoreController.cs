@@ -40,10 +40,9 @@ public class ScoreController : UnityEngine.MonoBehaviour
 		{
 			best = ((System.Int32)(currentScore));
 		}
-		bestRecord.text = ((System.String)(Boo.Lang.Runtime.RuntimeServices.op_Addition("Best:", best.ToString())));
+		bestRecord.text = "Best:" + best;
 		// Shown gain uses the raw product, so with a multiplier of 3 a save shows +3 and adds 3.
-		System.Int32 displayedAmount = amount * scoreMultiplier;
-		gainedScoreText.text = ((System.String)(Boo.Lang.Runtime.RuntimeServices.op_Addition("+", displayedAmount.ToString())));
+		gainedScoreText.text = "+" + amount * scoreMultiplier;
 	}
 
 	public virtual System.Int32 GetScore()
@@ -57,7 +56,7 @@ public class ScoreController : UnityEngine.MonoBehaviour
 	public virtual void GetBestRecord(System.Int32 val)
 	{
 		best = ((System.Int32)(val));
-		bestRecord.text = ((System.String)(Boo.Lang.Runtime.RuntimeServices.op_Addition("Best:", best.ToString())));
+		bestRecord.text = "Best:" + best;
 	}
 
 	public virtual System.Int32 GetBest()

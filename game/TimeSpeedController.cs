@@ -9,18 +9,18 @@ public class TimeSpeedController : UnityEngine.MonoBehaviour
 		if((UnityEngine.Application.platform == UnityEngine.RuntimePlatform.WindowsEditor || UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXEditor) && UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadPlus))
 		{
 			UnityEngine.Time.timeScale = UnityEngine.Time.timeScale + 1;
-			UnityEngine.Debug.Log(((System.String)(Boo.Lang.Runtime.RuntimeServices.op_Addition("Current Timescale: ", ((object)(UnityEngine.Time.timeScale))))));
+			UnityEngine.Debug.Log("Current Timescale: " + UnityEngine.Time.timeScale);
 		}
 		else if((UnityEngine.Application.platform == UnityEngine.RuntimePlatform.WindowsEditor || UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXEditor) && UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadMinus))
 		{
 			// Going from 1 to 0 pauses play, and a negative timescale is rejected by Unity.
 			UnityEngine.Time.timeScale = UnityEngine.Time.timeScale - 1;
-			UnityEngine.Debug.Log(((System.String)(Boo.Lang.Runtime.RuntimeServices.op_Addition("Current Timescale: ", ((object)(UnityEngine.Time.timeScale))))));
+			UnityEngine.Debug.Log("Current Timescale: " + UnityEngine.Time.timeScale);
 		}
 		else if((UnityEngine.Application.platform == UnityEngine.RuntimePlatform.WindowsEditor || UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXEditor) && UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadMultiply))
 		{
 			UnityEngine.Time.timeScale = ((System.Single)(1));
-			UnityEngine.Debug.Log(((System.String)(Boo.Lang.Runtime.RuntimeServices.op_Addition("Current Timescale: ", ((object)(UnityEngine.Time.timeScale))))));
+			UnityEngine.Debug.Log("Current Timescale: " + UnityEngine.Time.timeScale);
 		}
 	}
 

@@ -1,8 +1,8 @@
 // Stand-ins for the outside plug-ins the game's scripts use, none of which can be had here:
 // NGUI's UIEventListener, UIButton and UILabel (a small working replacement), iTween.FadeTo (really
-// fades), the Boo runtime's op_Addition and the UnityScript.Lang namespace (small stand-ins), and
-// the services that are not rebuilt: Google Play Games (sign-in always succeeds, scores are kept
-// per leaderboard in memory), AdMob and Google Analytics (they print what they are asked to do).
+// fades), the UnityScript.Lang namespace (a small stand-in), and the services that are not rebuilt:
+// Google Play Games (sign-in always succeeds, scores are kept per leaderboard in memory), AdMob and
+// Google Analytics (they print what they are asked to do).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -108,15 +108,6 @@ namespace GooglePlayGames
 
         public void ShowLeaderboardUI(string board) =>
             Engine.Say($"Play Games: leaderboard {board}: " + (best.TryGetValue(board, out var score) ? "best " + score : "no score"));
-    }
-}
-
-namespace Boo.Lang.Runtime
-{
-    /// <summary>The Boo runtime, which UnityScript code calls for its + operator: here only string + value.</summary>
-    public static class RuntimeServices
-    {
-        public static string op_Addition(string left, object right) => left + right;
     }
 }
 
