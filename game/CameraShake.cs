@@ -16,25 +16,25 @@ public class CameraShake : UnityEngine.MonoBehaviour
 	private UnityEngine.Transform t;
 	public CameraShake()
 	{
-		maximumMagnitude = ((System.Single)(1));
-		baseTranslationFactor = ((System.Single)(0.01f));
-		baseRotationFactor = ((System.Single)(0.01f));
-		decreaseRate = ((System.Single)(1));
+		maximumMagnitude = 1;
+		baseTranslationFactor = 0.01f;
+		baseRotationFactor = 0.01f;
+		decreaseRate = 1;
 	}
 
 	public virtual void Start()
 	{
-		t = ((UnityEngine.Transform)(this.transform));
+		t = this.transform;
 		// Static handle used by IncreaseMagnitude; calling that before any Start has run would
 		// dereference null.
-		cameraShake = ((CameraShake)(this));
+		cameraShake = this;
 		originalPosition = t.position;
 		originalRotation = t.rotation;
 	}
 
 	public virtual void LateUpdate()
 	{
-		if(currentMagnitude > ((System.Int32)(0)))
+		if(currentMagnitude > 0)
 		{
 			// In the menu scene the camera may be moving, so the resting pose is refreshed each
 			// shaking frame instead of using the one taken at Start.
@@ -46,7 +46,7 @@ public class CameraShake : UnityEngine.MonoBehaviour
 			t.position = originalPosition + UnityEngine.Random.insideUnitSphere * baseTranslationFactor * currentMagnitude;
 			currentMagnitude -= decreaseRate * UnityEngine.Time.deltaTime;
 			// Back to the resting pose once the shake has run out.
-			if(currentMagnitude <= ((System.Int32)(0)))
+			if(currentMagnitude <= 0)
 			{
 				t.position = originalPosition;
 			}
@@ -54,7 +54,7 @@ public class CameraShake : UnityEngine.MonoBehaviour
 		else
 		{
 			// Clamps an overshoot below zero back to exactly zero.
-			currentMagnitude = ((System.Int32)(0));
+			currentMagnitude = 0;
 		}
 	}
 

@@ -14,8 +14,8 @@ public class CountdownMethods : UnityEngine.MonoBehaviour
 		// to call SetToDone.
 		if(OptionsManager.isCountdown)
 		{
-			((UnityEngine.Component)(this)).animation["animCountdown"].speed = ((System.Single)(1.5f));
-			((UnityEngine.Component)(this)).animation.Play();
+			animation["animCountdown"].speed = 1.5f;
+			animation.Play();
 		}
 		else
 		{
@@ -26,7 +26,7 @@ public class CountdownMethods : UnityEngine.MonoBehaviour
 
 	public virtual void SetTextureTo(System.Int32 val)
 	{
-		((UnityEngine.Component)(this)).renderer.material.mainTexture = ((UnityEngine.Texture)(countdownTextures[val]));
+		renderer.material.mainTexture = countdownTextures[val];
 	}
 
 	public virtual void SetToDone()
@@ -42,7 +42,7 @@ public class CountdownMethods : UnityEngine.MonoBehaviour
 
 	public virtual void PlayAudio(UnityEngine.AudioClip clip)
 	{
-		UnityEngine.AudioSource.PlayClipAtPoint(clip, ((UnityEngine.Component)(this)).transform.position);
+		UnityEngine.AudioSource.PlayClipAtPoint(clip, transform.position);
 	}
 
 	public virtual void Main()

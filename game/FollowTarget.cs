@@ -9,19 +9,19 @@ public class FollowTarget : UnityEngine.MonoBehaviour
 	private UnityEngine.Transform t;
 	public virtual void Awake()
 	{
-		t = ((UnityEngine.Transform)(((UnityEngine.Component)(this)).transform));
+		t = transform;
 	}
 
 	public virtual void Update()
 	{
-		if(((UnityEngine.Object)(target)))
+		if(target)
 		{
 			t.position = target.position + offset;
 		}
 		else
 		{
 			// With no target, the object is moved to y -10 to keep it out of view.
-			t.position = new UnityEngine.Vector3(((float)(0)), ((float)(-10)), ((float)(0)));
+			t.position = new UnityEngine.Vector3(0, -10, 0);
 		}
 	}
 

@@ -9,7 +9,7 @@ public class GameOver : UnityEngine.MonoBehaviour
 	private UnityEngine.GameObject pauseButton;
 	public virtual void Start()
 	{
-		pauseButton = ((UnityEngine.GameObject)(UnityEngine.GameObject.Find("PauseButton")));
+		pauseButton = UnityEngine.GameObject.Find("PauseButton");
 	}
 
 	public virtual void Gameover()
@@ -22,15 +22,15 @@ public class GameOver : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator Over()
 	{
-		yield return new UnityEngine.WaitForSeconds(((System.Single)(2)));
+		yield return new UnityEngine.WaitForSeconds(2);
 		UnityEngine.Object.Destroy(pauseButton);
 		gameOverMenu.SetActiveRecursively(true);
-		UnityEngine.Time.timeScale = ((System.Single)(0));
-		UnityEngine.GameObject gloves = ((UnityEngine.GameObject)(UnityEngine.GameObject.Find("Gloves")));
+		UnityEngine.Time.timeScale = 0;
+		UnityEngine.GameObject gloves = UnityEngine.GameObject.Find("Gloves");
 		// Gloves are frozen before being deactivated; once inactive they would not receive the
 		// message.
-		gloves.SendMessage("FreezeGloves", ((bool)(true)));
-		gloves.SetActive(((bool)(false)));
+		gloves.SendMessage("FreezeGloves", true);
+		gloves.SetActive(false);
 	}
 
 	public virtual void Main()

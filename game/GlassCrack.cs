@@ -9,7 +9,7 @@ public class GlassCrack : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Destroy()
 	{
-		UnityEngine.Object.Destroy(((UnityEngine.Component)(this)).gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 
 	public virtual void Main()

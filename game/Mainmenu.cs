@@ -9,14 +9,14 @@ public class Mainmenu : UnityEngine.MonoBehaviour
 	private UnityEngine.GameObject fadeInPlane;
 	public virtual void Start()
 	{
-		fadeInPlane = ((UnityEngine.GameObject)(((UnityEngine.Component)(((UnityEngine.Component)(this)).transform.Find("FadeIn"))).gameObject));
+		fadeInPlane = transform.Find("FadeIn").gameObject;
 		if(!musicStarted)
 		{
 			music.Play();
-			musicStarted = ((System.Boolean)(true));
+			musicStarted = true;
 		}
 		// Analytics is optional; logging is skipped when no instance exists.
-		if(((UnityEngine.Object)(GoogleAnalytics.instance)))
+		if(GoogleAnalytics.instance)
 		{
 			GoogleAnalytics.instance.LogScreen("Main Menu");
 		}

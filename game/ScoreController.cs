@@ -13,19 +13,19 @@ public class ScoreController : UnityEngine.MonoBehaviour
 	private UnityEngine.TextMesh bestRecord;
 	public ScoreController()
 	{
-		scoreMultiplier = ((System.Int32)(1));
+		scoreMultiplier = 1;
 	}
 
 	public virtual void Awake()
 	{
-		textMesh = ((UnityEngine.TextMesh)(((UnityEngine.Component)(this)).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-		bestRecord = ((UnityEngine.TextMesh)(((UnityEngine.GameObject)(UnityEngine.GameObject.Find("BestScore"))).GetComponent(typeof(UnityEngine.TextMesh))));
+		textMesh = (UnityEngine.TextMesh)gameObject.GetComponent(typeof(UnityEngine.TextMesh));
+		bestRecord = (UnityEngine.TextMesh)UnityEngine.GameObject.Find("BestScore").GetComponent(typeof(UnityEngine.TextMesh));
 	}
 
 	public virtual void AddScore(System.Int32 amount)
 	{
 		// A multiplier of zero falls back to the plain amount so a save never adds nothing.
-		if(scoreMultiplier != ((System.Int32)(0)))
+		if(scoreMultiplier != 0)
 		{
 			currentScore += amount * scoreMultiplier;
 		}
@@ -38,7 +38,7 @@ public class ScoreController : UnityEngine.MonoBehaviour
 		// whenever the record is beaten.
 		if(currentScore >= best)
 		{
-			best = ((System.Int32)(currentScore));
+			best = currentScore;
 		}
 		bestRecord.text = "Best:" + best;
 		// Shown gain uses the raw product, so with a multiplier of 3 a save shows +3 and adds 3.
@@ -55,7 +55,7 @@ public class ScoreController : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void GetBestRecord(System.Int32 val)
 	{
-		best = ((System.Int32)(val));
+		best = val;
 		bestRecord.text = "Best:" + best;
 	}
 
@@ -66,7 +66,7 @@ public class ScoreController : UnityEngine.MonoBehaviour
 
 	public virtual void RecordBest()
 	{
-		UnityEngine.GameObject score = ((UnityEngine.GameObject)(UnityEngine.GameObject.Find("BestScore")));
+		UnityEngine.GameObject score = UnityEngine.GameObject.Find("BestScore");
 		// The BestScore object must have a RecordBestScore receiver, or SendMessage logs an error.
 		score.SendMessage("RecordBestScore", best);
 	}

@@ -17,8 +17,8 @@ public class Shot : UnityEngine.MonoBehaviour
 	private UnityEngine.GameObject go;
 	public Shot()
 	{
-		speed = ((System.Single)(40));
-		playerSpeed = ((System.Single)(1));
+		speed = 40;
+		playerSpeed = 1;
 	}
 
 	public virtual void Start()
@@ -38,49 +38,49 @@ public class Shot : UnityEngine.MonoBehaviour
 	{
 		randomForce.x = UnityEngine.Random.Range(-swerveRange.x, swerveRange.x);
 		// Lift is at least 3, so swerveRange.y should be 3 or more.
-		randomForce.y = UnityEngine.Random.Range(((System.Single)(3)), swerveRange.y);
-		go = ((UnityEngine.GameObject)(Object.Instantiate(ball, instantiateTransform.position, UnityEngine.Quaternion.identity)));
+		randomForce.y = UnityEngine.Random.Range(3, swerveRange.y);
+		go = (UnityEngine.GameObject)Object.Instantiate(ball, instantiateTransform.position, UnityEngine.Quaternion.identity);
 		// Negative z sends the ball toward the goal; speed starts at 40 and rises with saves.
 		go.rigidbody.velocity = new UnityEngine.Vector3(randomForce.x, randomForce.y, -speed);
 		ballShadow.target = go.transform;
 		// Balls are destroyed after three seconds, one second past the two-second save check.
-		UnityEngine.Object.Destroy(go, ((System.Single)(3)));
+		UnityEngine.Object.Destroy(go, 3);
 	}
 
 	public virtual void ShowBall()
 	{
-		((UnityEngine.Component)(instantiateTransform)).renderer.enabled = ((System.Boolean)(true));
+		instantiateTransform.renderer.enabled = true;
 	}
 
 	public virtual void HideBall()
 	{
-		((UnityEngine.Component)(instantiateTransform)).renderer.enabled = ((System.Boolean)(false));
+		instantiateTransform.renderer.enabled = false;
 	}
 
 	public virtual void ShowShootingBall()
 	{
-		if(((UnityEngine.Object)(go)))
+		if(go)
 		{
-			((UnityEngine.Component)(go.transform)).renderer.enabled = ((System.Boolean)(true));
+			go.transform.renderer.enabled = true;
 		}
 	}
 
 	public virtual void HideShootingBall()
 	{
-		if(((UnityEngine.Object)(go)))
+		if(go)
 		{
-			((UnityEngine.Component)(go.transform)).renderer.enabled = ((System.Boolean)(false));
+			go.transform.renderer.enabled = false;
 		}
 	}
 
 	public virtual void ShowCharacter()
 	{
-		iTween.FadeTo(futbolcu, ((float)(1)), ((float)(0.5f)));
+		iTween.FadeTo(futbolcu, 1, 0.5f);
 	}
 
 	public virtual void HideCharacter()
 	{
-		iTween.FadeTo(futbolcu, ((float)(0)), ((float)(0.5f)));
+		iTween.FadeTo(futbolcu, 0, 0.5f);
 	}
 
 	public virtual void Main()

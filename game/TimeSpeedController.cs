@@ -19,7 +19,7 @@ public class TimeSpeedController : UnityEngine.MonoBehaviour
 		}
 		else if((UnityEngine.Application.platform == UnityEngine.RuntimePlatform.WindowsEditor || UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXEditor) && UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadMultiply))
 		{
-			UnityEngine.Time.timeScale = ((System.Single)(1));
+			UnityEngine.Time.timeScale = 1;
 			UnityEngine.Debug.Log("Current Timescale: " + UnityEngine.Time.timeScale);
 		}
 	}

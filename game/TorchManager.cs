@@ -8,18 +8,18 @@ public class TorchManager : UnityEngine.MonoBehaviour
 	private UnityEngine.GameObject[] torchPositions;
 	public virtual void Awake()
 	{
-		torchPositions = ((UnityEngine.GameObject[])(UnityEngine.GameObject.FindGameObjectsWithTag("TorchPosition")));
+		torchPositions = UnityEngine.GameObject.FindGameObjectsWithTag("TorchPosition");
 	}
 
 	public virtual void Start()
 	{
 		foreach(UnityEngine.GameObject torchPos in torchPositions)
 		{
-			System.Int32 torch = ((System.Int32)(UnityEngine.Random.Range(0, torches.Length)));
-			System.Int32 pos = ((System.Int32)(UnityEngine.Random.Range(0, torchPositions.Length)));
+			System.Int32 torch = UnityEngine.Random.Range(0, torches.Length);
+			System.Int32 pos = UnityEngine.Random.Range(0, torchPositions.Length);
 			// Random jitter of up to 10 units keeps spawned torches from stacking exactly on a
 			// marker.
-			UnityEngine.Vector3 randomizer = UnityEngine.Random.insideUnitSphere * ((float)(10));
+			UnityEngine.Vector3 randomizer = UnityEngine.Random.insideUnitSphere * 10;
 			UnityEngine.Object.Instantiate(torches[torch], torchPositions[pos].transform.position + randomizer, UnityEngine.Quaternion.identity);
 		}
 	}
