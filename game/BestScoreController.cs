@@ -38,8 +38,8 @@ public class BestScoreController : MonoBehaviour {
             writer.Close();
         }        
         GameObject scoreObj = GameObject.Find("Score");
-        // Needs an object named "Score" with a GetBestRecord receiver.
-        scoreObj.SendMessage("GetBestRecord",bestscore);        
+        // Needs an object named "Score" with a SetBestRecord receiver.
+        scoreObj.SendMessage("SetBestRecord",bestscore);        
     }
     /// <summary>
     /// Writes val as given, with no comparison against the stored best.

@@ -51,9 +51,9 @@ public class ScoreController : UnityEngine.MonoBehaviour
 	}
 
 	/// <summary>
-	/// Despite the name, this sets best from a stored value and refreshes its label.
+	/// Sets best from a stored value and refreshes its label.
 	/// </summary>
-	public virtual void GetBestRecord(System.Int32 val)
+	public virtual void SetBestRecord(System.Int32 val)
 	{
 		best = val;
 		bestRecord.text = "Best:" + best;
