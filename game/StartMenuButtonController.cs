@@ -74,7 +74,7 @@ public class StartMenuButtonController : MonoBehaviour
 			
 			sr.BaseStream.Seek(0,SeekOrigin.Begin);	
 				
-			string file = sr.ReadLine();	
+			string line = sr.ReadLine();	
 			
 			bool[] value = new bool[3];
 				
@@ -82,7 +82,7 @@ public class StartMenuButtonController : MonoBehaviour
 			{
 				// Only an exact "0" reads as false. Any other text, or a missing line (ReadLine
 				// gives null), reads as true, so a short file leaves the remaining options on.
-				if(file == "0")
+				if(line == "0")
 				{
 					value[i] = false;
 				}
@@ -91,7 +91,7 @@ public class StartMenuButtonController : MonoBehaviour
 					value[i] = true;
 				}
 				
-				file = sr.ReadLine();
+				line = sr.ReadLine();
 			}
 				
 			isVibration = value[0];						
